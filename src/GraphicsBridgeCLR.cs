@@ -80,25 +80,20 @@ public partial class GraphicsBridge : IDisposable
 	/// </summary>
 	public void init(bool runVdbServer)
 	{
-		IntPtr nullIntPtr = new IntPtr( 0 );
-		IntPtr ctx = new IntPtr( 0 );
-
-		init(ctx, nullIntPtr, runVdbServer, null);
+		init(IntPtr.Zero, IntPtr.Zero, runVdbServer, null);
 	}
 
 	public unsafe void quit()
 	{
-		GraphicsBridgeImpl* t = m_impl;
-		if (t != null) GraphicsNative.ImplQuit(t);
+		if (m_impl != null) GraphicsNative.ImplQuit(m_impl);
 	}
 
 	public unsafe void render()
 	{
 		// With no handler, render does nothing.
-		hkgDisplayHandler* handler = m_debugDisplay;
-		if ( handler != null )
+		if ( m_debugDisplay != null )
 		{
-			GraphicsNative.UpdateDisplayContexts(handler);
+			GraphicsNative.UpdateDisplayContexts(m_debugDisplay);
 			GraphicsNative.RenderDisplay(m_debugDisplay);
 		}
 	}
