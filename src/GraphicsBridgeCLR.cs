@@ -60,7 +60,7 @@ public partial class GraphicsBridge : IDisposable
 		if (impl != null)
 		{
 			m_impl = null;
-			GraphicsNative.ImplCommon(impl);
+			GraphicsNative.ImplDestroy(impl);
 			GraphicsNative.Delete(impl);
 		}
 	}

@@ -50,7 +50,7 @@ public static unsafe class GraphicsNative
 		impl->m_vdb = false;
 	}
 
-	public static void ImplCommon(GraphicsBridgeImpl* impl) => Console.WriteLine("impl cleaned up");
+	public static void ImplDestroy(GraphicsBridgeImpl* impl) => Console.WriteLine("impl destroyed");
 	public static void Delete(GraphicsBridgeImpl* impl) { Marshal.FreeHGlobal((IntPtr)impl); Console.WriteLine("impl deleted"); }
 
 	public static void RemoveReference(hkReferencedObject* obj)

@@ -61,7 +61,7 @@ public class GraphicsBridgeTests
 	{
 		GraphicsBridge bridge = new();
 		bridge.init(false);
-		Assert.Matches("impl quit\\s+0 refs left\\s+impl cleaned up\\s+impl deleted", Run(bridge.Dispose));
+		Assert.Matches("impl quit\\s+0 refs left\\s+impl destroyed\\s+impl deleted", Run(bridge.Dispose));
 		Assert.Empty(Run(bridge.Dispose));
 	}
 
